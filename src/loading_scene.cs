@@ -45,8 +45,8 @@ public class loading_scene : MonoBehaviour {
             {
                 // The second launch loads the save and starts ads once, then moves the flag to 2
                 // so this never runs again.
-                saves.current_mission = 0;
                 saves.load_game();
+                saves.current_mission = 0;
                 PlayerPrefs.SetInt("FirstAd", 2);
                 
                 AdmobAd.Instance().Init("YOUR_ADMOB_AD_UNIT_ID");
