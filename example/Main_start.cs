@@ -10,7 +10,7 @@ public static class Main_start {
     // One save for both scenes, as the ScriptableObject asset is.
     public static Save_score saves = new Save_score();
 
-    static GameObject make(string name, Transform parent = null, bool active = true, float z = 0, float x = 0)
+    static GameObject make(string name, Transform parent = null, bool active = true, float x = 0, float z = 0)
     {
         var g = new GameObject(name);
         g.transform.parent = parent;
@@ -43,7 +43,7 @@ public static class Main_start {
 
     static info_trigger checkpoint(string name, float x, Tutorial_script box, GameObject status)
     {
-        var c = make(name, null, false, -30, x).AddComponent<info_trigger>();
+        var c = make(name, null, false, x, -30).AddComponent<info_trigger>();
         collide(c.gameObject, 5, true);
         c.msg_GUI = box;
         c.mission_sta = status;
@@ -138,20 +138,21 @@ public static class Main_start {
             hunting.playerplayer = player;
 
             // The seven prefabs wait inactive until the spawner clones them.
-            var spawner = make("Dino_spawner", null, true, 100).AddComponent<dino_spawner>();
+            var spawner = make("Dino_spawner", null, true, 0, 100).AddComponent<dino_spawner>();
             spawner.saves = saves;
             spawner.GM = gm;
             foreach (var f in typeof(dino_spawner).GetFields().Where(f => f.Name.Length == 5 && f.FieldType == typeof(GameObject)))
             {
-                var dino = add<AI_Dino>("D" + f.Name.Substring(1), null, false);
-                dino.id = int.Parse(f.Name.Substring(4));
+                int id = int.Parse(f.Name.Substring(4));
+                var dino = add<AI_Dino>("Dino" + id, null, false);
+                dino.id = id;
                 dino.HC = hunting;
                 dino.tag = "enemy";
                 collide(dino.gameObject, 2);
                 f.SetValue(spawner, dino.gameObject);
             }
 
-            var friendly = make("Friendly_dino", null, true, 0, -100).AddComponent<friendly_dino>();
+            var friendly = make("Friendly_dino", null, true, -100, 0).AddComponent<friendly_dino>();
             friendly.saves = saves;
             friendly.current_player = player.transform;
             friendly.GM = gm;
@@ -177,7 +178,7 @@ public static class Main_start {
             cars.car4_price = 4000;
             cars.car5_price = 5000;
 
-            collide(make("Police", null, true, 30, 60), 2);
+            collide(make("Police", null, true, 60, 30), 2);
         }
     }
 
