@@ -66,7 +66,7 @@ public class GameObject : Object {
         return null;
     }
     public static GameObject Find(string name) {
-        return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.destroyed);
+        return Engine.active_objects().FirstOrDefault(g => g.name == name);
     }
 
     /// <summary>Calls the method, private ones too, on each script of this object.</summary>
@@ -225,7 +225,7 @@ public static class Engine {
     static List<Routine> routines = new List<Routine>();
     static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
 
-    public static IEnumerable<GameObject> active_objects() { return objects.Where(g => g.activeInHierarchy && !g.destroyed).ToArray(); }
+    public static IEnumerable<GameObject> active_objects() { return objects.Where(g => g.activeInHierarchy).ToArray(); }
     internal static IEnumerable<Collider> colliders() { return active_objects().SelectMany(g => g.components.OfType<Collider>()); }
 
     internal static bool call(MonoBehaviour script, string method, object value) {
@@ -259,14 +259,15 @@ public static class Engine {
         foreach (var s in scripts)
             if (!s.started) { s.started = true; call(s, "Start", null); }
         foreach (var s in scripts)
-            if (s.gameObject.activeInHierarchy && !s.destroyed) call(s, "Update", null);
+            if (s.gameObject.activeInHierarchy) call(s, "Update", null);
         foreach (var r in routines.ToArray())
             if (r.owner.destroyed) routines.Remove(r);
             else if (r.resume_frame <= frame) step(r);
 
         var now = new HashSet<Tuple<Collider, Collider>>();
-        foreach (var trigger in colliders().Where(c => c.isTrigger))
-            foreach (var other in colliders())
+        var all = colliders().ToArray();
+        foreach (var trigger in all.Where(c => c.isTrigger))
+            foreach (var other in all)
                 if (other.gameObject != trigger.gameObject && Vector3.Distance(trigger.transform.position, other.transform.position) < trigger.radius + other.radius)
                     now.Add(Tuple.Create(trigger, other));
         foreach (var pair in now.Except(touching).ToArray())
