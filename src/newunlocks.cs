@@ -24,7 +24,7 @@ public class newunlocks : MonoBehaviour {
 	/// </summary>
 	public void new_dino (int num) {
 
-
+		saves.dino_unlocks++;
 
 		if (num == 2) 
 		{
@@ -63,7 +63,6 @@ public class newunlocks : MonoBehaviour {
 			saves.save_progress();
 		}
         
-		saves.dino_unlocks++;
 		window.Play ();
 	}
 

@@ -47,7 +47,7 @@ public class thrdcontroler : MonoBehaviour {
 							Ani_c.start_animation("run");
 						}
 						
-					}else if(forward_btn.input==0f && backwards_btn.input==1f){
+					}else if(forward_btn.input==0f && backwards_btn.input>0f){
 										
 						// Backward movement uses bck_speed with the sign flipped. Holding forward
 						// and backward together falls through to idle.
