@@ -19,7 +19,7 @@ public class thrdcontroler : MonoBehaviour {
 	bool action_btn_active;
 	public GameObject current_target;
 	
-	private Transform temp_marco_target;
+	private Transform locked_target;
 	
 	void Start () {
 		// Clears the death and lock-on flags stored in PlayerPrefs so a new run does not start
@@ -59,9 +59,9 @@ public class thrdcontroler : MonoBehaviour {
 						Ani_c.start_animation("idle");
 					}
 					
-					if(temp_marco_target && temp_marco_target.transform.tag=="enemy"){
+					if(locked_target && locked_target.transform.tag=="enemy"){
 						current_target=null;
-						temp_marco_target.GetComponent<AI_Dino>().focus_on_target(false);
+						locked_target.GetComponent<AI_Dino>().focus_on_target(false);
 					}
 					
 					
@@ -94,25 +94,22 @@ public class thrdcontroler : MonoBehaviour {
 					}
 					
 					RaycastHit hitinfo;
-					Vector3 target_pos=transform.position;
 					
 					// Sweeps a sphere of radius 1 up to 21 units ahead of the player's position.
 					// Only the first hit counts.
-					if(Physics.SphereCast(target_pos, 1, transform.forward, out hitinfo, 21)) {
-						
-						float targetDist = hitinfo.distance;	
+					if(Physics.SphereCast(transform.position, 1, transform.forward, out hitinfo, 21)) {
 						
 						// A hit on anything not tagged enemy keeps the previous lock. Only a clean
 						// miss releases it.
 						if(hitinfo.transform.tag=="enemy"){
-							temp_marco_target=hitinfo.transform;
+							locked_target=hitinfo.transform;
 							current_target=hitinfo.transform.gameObject;
 							current_target.GetComponent<AI_Dino>().focus_on_target(true);
 						}
 						
-					}else if(temp_marco_target){
-						if(temp_marco_target.transform.tag=="enemy"){
-							temp_marco_target.GetComponent<AI_Dino>().focus_on_target(false);
+					}else if(locked_target){
+						if(locked_target.transform.tag=="enemy"){
+							locked_target.GetComponent<AI_Dino>().focus_on_target(false);
 							current_target=null;
 						}
 					}
