@@ -25,7 +25,7 @@ public class loading_scene : MonoBehaviour {
 
         // When an object named WelbeVel_ha exists, the game scene loads after 2 seconds and all
         // setup below is skipped.
-        if((bool)GameObject.Find("WelbeVel_ha"))
+        if(GameObject.Find("WelbeVel_ha"))
         {
             Debug.Log("Ad in progress");
             yield return new WaitForSeconds(2f);
@@ -72,13 +72,9 @@ public class loading_scene : MonoBehaviour {
     /// </summary>
     public void check_income()
     {
-        int month = saves.month;
-        int day = saves.day;
-        int m = System.DateTime.Now.Month;
-        int d = System.DateTime.Now.Day;
         if (saves.houses_income!=0 && saves.store_income!=0 && saves.garage_income!=0)
         {
-            if (day != d || month != m)
+            if (saves.day != System.DateTime.Now.Day || saves.month != System.DateTime.Now.Month)
             {
                 saves.Money += saves.houses_income + saves.store_income + saves.garage_income;
                 saves.save_progress();
