@@ -14,8 +14,7 @@ public class friendly_dino : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        float dist = Vector3.Distance(current_player.position, transform.position);
-        if (dist<20f&&detected==false)
+        if (Vector3.Distance(current_player.position, transform.position)<20f&&detected==false)
         {
             HC.dino_hunted(8);
             detected = true;
